@@ -108,9 +108,8 @@ namespace EasyTabParts
             // DataBound runs after the items are filled from the data source, so the tabs built
             // here reflect the bound Items.
             base.OnDataBound(e);
-            // This call is necessary when the TabList is being
-            // populated with data via the DataSource property
-            // because CreateChildControls won't be called.
+            // The tabs may already have been built from the items held before binding, and
+            // CreateChildControls may still run later, so CreateTabControls starts afresh.
             CreateTabControls();
         }
 
@@ -119,7 +118,8 @@ namespace EasyTabParts
         /// </summary>
         private void CreateTabControls()
         {
-            // Create LinkButton tabs based on the Items collection
+            // Create LinkButton tabs based on the Items collection, replacing any built before
+            Controls.Clear();
             int tabcount = 0;
             foreach (ListItem lItem in Items)
             {
