@@ -80,7 +80,7 @@ namespace EasyTabParts
         }
 
         /// <summary>
-        /// This property represents the font size of tab buttons.  THe default is 10 points.
+        /// This property represents the font size of tab buttons.  The default is 10 points.
         /// </summary>
         public int FontSize
         {
@@ -154,26 +154,27 @@ namespace EasyTabParts
                 writer.Write("<li><a>Tab 1</a></li><li class=\"selected\"><a>Tab 2</a></li><li><a>Tab 3</a></li><li><a>Tab 4</a></li>");
             }
             else
-            
-            foreach (Control child in this.Controls)
             {
-                // Only LinkButton children are tabs. Any other child control is left out of the
-                // list.
-                if (child is LinkButton)
+                foreach (Control child in this.Controls)
                 {
-                    int tabIndex = Convert.ToInt32(child.ID);
-                    // When SelectedIndex is -1, nothing is selected and no tab gets the selected
-                    // class.
-                    if (tabIndex == SelectedIndex)
+                    // Only LinkButton children are tabs. Any other child control is left out of the
+                    // list.
+                    if (child is LinkButton)
                     {
-                        writer.Write("<li class=\"selected\">");
+                        int tabIndex = Convert.ToInt32(child.ID);
+                        // When SelectedIndex is -1, nothing is selected and no tab gets the selected
+                        // class.
+                        if (tabIndex == SelectedIndex)
+                        {
+                            writer.Write("<li class=\"selected\">");
+                        }
+                        else
+                        {
+                            writer.Write("<li>");
+                        }
+                        child.RenderControl(writer);
+                        writer.Write("</li>");
                     }
-                    else
-                    {
-                        writer.Write("<li>");
-                    }
-                    child.RenderControl(writer);
-                    writer.Write("</li>");
                 }
             }
             writer.Write("</ul></td>");
